@@ -64,11 +64,23 @@ namespace UnityEngine
 		private bool m_Enabled = true;
 
 		internal bool m_IsAwake;
+		internal bool m_IsStarted;
 
+		/// <summary>
+		/// Disabling calls OnDisable.
+		/// </summary>
 		public bool enabled
 		{
 			get { return m_Enabled; }
-			set { m_Enabled = value; }
+			set
+			{
+				bool wasEnabled = m_Enabled;
+				m_Enabled = value;
+				if (wasEnabled && !value)
+				{
+					Engine.Call(this, "OnDisable");
+				}
+			}
 		}
 
 		public void StartCoroutine(IEnumerator routine)
@@ -139,20 +151,29 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
+		public bool isPlaying { get; private set; }
+
 		public void Play()
 		{
+			isPlaying = true;
 		}
 	}
 
 	public class ParticleSystem : Component
 	{
+		public bool isPlaying { get; private set; }
+
 		public void Play()
 		{
+			isPlaying = true;
 		}
 	}
 
 	public class Camera : Component
 	{
+		/// <summary>
+		/// The scene's first camera.
+		/// </summary>
 		public static Camera main { get { return Engine.Find<Camera>(); } }
 	}
 
