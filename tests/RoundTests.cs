@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Game.Example;
 using Xunit;
 
 namespace Game.Tests
@@ -14,7 +15,7 @@ namespace Game.Tests
 		[Fact]
 		public void AwakeSetsIdsToListIndexesAndLooksUpByEnumOrClass()
 		{
-			MomResourcesManager manager = TestScene.CreateManager(3, 2, 1, 1, 1);
+			MomResourcesManager manager = ExampleScene.CreateManager(3, 2, 1, 1, 1);
 			Engine.FinishLoading();
 
 			Assert.True(manager.IsValid());
@@ -32,10 +33,10 @@ namespace Game.Tests
 		[Fact]
 		public void ManagerIsInvalidWithAnEmptyListOrANullEntry()
 		{
-			MomResourcesManager empty = TestScene.CreateManager(1, 1, 1, 0, 1);
+			MomResourcesManager empty = ExampleScene.CreateManager(1, 1, 1, 0, 1);
 			Assert.False(empty.IsValid());
 
-			MomResourcesManager withNull = TestScene.CreateManager(1, 1, 1, 1, 1);
+			MomResourcesManager withNull = ExampleScene.CreateManager(1, 1, 1, 1, 1);
 			Engine.SetSerializedField(withNull, "m_ShoesResources", new List<ShoesResourceScriptableObject> { null });
 			Assert.False(withNull.IsValid());
 		}
@@ -44,7 +45,7 @@ namespace Game.Tests
 		public void OtherLooksDifferFromTheMainOne()
 		{
 			// Only two looks exist, so an other look that could repeat the main one would show.
-			TestScene.CreateManager(2, 1, 1, 1, 1);
+			ExampleScene.CreateManager(2, 1, 1, 1, 1);
 			Engine.FinishLoading();
 
 			GameMomData round = new MomGenerator(20).GenerateMomData();
@@ -56,7 +57,7 @@ namespace Game.Tests
 		[Fact]
 		public void OneLookPerListRepeatsIt()
 		{
-			TestScene.CreateManager(1, 1, 1, 1, 1);
+			ExampleScene.CreateManager(1, 1, 1, 1, 1);
 			Engine.FinishLoading();
 
 			GameMomData round = new MomGenerator(3).GenerateMomData();
@@ -68,7 +69,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnInvalidManagerWarnsAndGivesInvalidData()
 		{
-			TestScene.CreateManager(1, 0, 1, 1, 1);
+			ExampleScene.CreateManager(1, 0, 1, 1, 1);
 			Engine.FinishLoading();
 			GameMomData round = default;
 
@@ -77,6 +78,18 @@ namespace Game.Tests
 			Assert.Contains("Warning: The mom resources manager was invalid", output);
 			Assert.True(round.mainMomData == MomData.CreateInvalid());
 			Assert.Empty(round.otherMomsData);
+		}
+
+		[Fact]
+		public void TheExamplePlaysBothGrabsAndTheGizmo()
+		{
+			string output = TestScene.Capture(() => Program.Main(new[] { "3" }));
+
+			Assert.Contains("Other moms (count = 2)", output);
+			Assert.Contains("mom 1 stopped being grabbed; her sprites: hair", output);
+			Assert.Contains("AI walking", output.Substring(output.IndexOf("Mom mom 1 grabbed")));
+			Assert.Contains("mom 0 stopped being grabbed", output);
+			Assert.Contains("Gizmo line from", output);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game.Example;
 using Xunit;
 
 namespace Game.Tests
@@ -6,18 +7,18 @@ namespace Game.Tests
 	public class SceneTests
 	{
 		private readonly MomResourcesManager m_Manager;
-		private readonly TestMom m_MainMom;
-		private readonly TestMom m_OtherMom;
+		private readonly ExampleMom m_MainMom;
+		private readonly ExampleMom m_OtherMom;
 		private readonly MomData m_Look = new MomData { hairId = 1, shoesId = 0, skinColorId = 1, dressColorId = 0, dressPatternId = 1 };
 		private int m_StoppedGrabbing = 0;
 
 		public SceneTests()
 		{
 			Engine.ClearScene();
-			m_Manager = TestScene.CreateManager(2, 2, 2, 2, 2);
-			TestScene.CreateCameraAndPlayer();
-			m_MainMom = TestScene.CreateMom("main mom");
-			m_OtherMom = TestScene.CreateMom("other mom");
+			m_Manager = ExampleScene.CreateManager(2, 2, 2, 2, 2);
+			ExampleScene.CreateCameraAndPlayer();
+			m_MainMom = ExampleScene.CreateMom("main mom", new Vector3(0, 0, 0));
+			m_OtherMom = ExampleScene.CreateMom("other mom", new Vector3(2, 0, 0));
 			Engine.FinishLoading();
 			m_MainMom.mom.isMainMom = true;
 			m_MainMom.visual.data = m_Look;
@@ -27,7 +28,7 @@ namespace Game.Tests
 			Engine.RunFrame();
 		}
 
-		private void AssertSprites(TestMom mom, bool front)
+		private void AssertSprites(ExampleMom mom, bool front)
 		{
 			MomResourceScriptableObject[] parts =
 			{
@@ -50,7 +51,7 @@ namespace Game.Tests
 		[Fact]
 		public void DrawsTheBackThenTheFrontWithAFaceWhenGrabbed()
 		{
-			foreach (TestMom mom in new[] { m_MainMom, m_OtherMom })
+			foreach (ExampleMom mom in new[] { m_MainMom, m_OtherMom })
 			{
 				AssertSprites(mom, false);
 				mom.visual.OnHandGrabbed();
@@ -118,7 +119,7 @@ namespace Game.Tests
 
 			string lines = TestScene.Capture(Engine.DrawGizmos);
 
-			Assert.Equal("Gizmo line from (1, 0, 0) to (0, 0, 5)\n", lines.Replace("\r", ""));
+			Assert.Equal("Gizmo line from (1, 0, 0) to (0, 0, -10)\n", lines.Replace("\r", ""));
 		}
 	}
 }
