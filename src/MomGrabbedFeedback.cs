@@ -160,13 +160,13 @@ namespace Game
 		/// </summary>
 		private IEnumerator DeactivateFogRoutine()
 		{
-			const float ActivationSeconds = 0.5f;
+			const float DeactivationSeconds = 0.5f;
 			const float MaxFogDensity = 0.2f;
 			float seconds = 0;
 
 			do
 			{
-				RenderSettings.fogDensity = Mathf.Lerp(MaxFogDensity, 0, seconds / ActivationSeconds);
+				RenderSettings.fogDensity = Mathf.Lerp(MaxFogDensity, 0, seconds / DeactivationSeconds);
 				yield return null;
 				seconds += Time.deltaTime;
 			}
