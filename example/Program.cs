@@ -9,8 +9,6 @@ namespace Game.Example
 	/// </summary>
 	public static class Program
 	{
-		private static int s_Frame = 0;
-
 		public static void Main(string[] args)
 		{
 			int count = 5;
@@ -42,7 +40,6 @@ namespace Game.Example
 				Console.WriteLine(mom.mom.name + (mom.mom.isMainMom ? " (main)" : "") + ": " + DescribeSprites(mom));
 			}
 			Engine.RunFrame();
-			++s_Frame;
 
 			Grab(moms[1]);
 			Grab(moms[0]);
@@ -69,11 +66,10 @@ namespace Game.Example
 				wasStopped = isStopped;
 				float x = mom.mom.transform.position.x;
 				Engine.RunFrame();
-				++s_Frame;
 				string now = Describe(mom, mom.mom.transform.position.x != x);
 				if (now != last)
 				{
-					Console.WriteLine(string.Format("  {0:0.00} s: {1}", s_Frame * Time.deltaTime, now));
+					Console.WriteLine(string.Format("  {0:0.00} s: {1}", Time.time, now));
 					last = now;
 				}
 			}

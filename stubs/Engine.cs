@@ -21,7 +21,7 @@ namespace UnityEngine
 		private static readonly List<Routine> s_Routines = new List<Routine>();
 
 		private static int s_Frame = 0;
-		private static double s_Time = 0;
+		internal static double s_Time = 0;
 
 		/// <summary>
 		/// A started coroutine and the frame and time it waits for.

@@ -195,6 +195,11 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 0.02f; } }
+
+		/// <summary>
+		/// The frame time run since the program began.
+		/// </summary>
+		public static float time { get { return (float)Engine.s_Time; } }
 	}
 
 	public class WaitForSeconds
